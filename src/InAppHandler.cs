@@ -165,7 +165,7 @@ public class InAppHandler : MonoBehaviour
 	{
 		for(int i = 0; i < skus.Count; i ++)
 		{
-			Constants.InApp_PriceList.Add(skus[i].productId, skus[i].price);	
+			Constants.InApp_PriceList[skus[i].productId] = skus[i].price;	
 			
 			Debug.LogError(" InAPPGw ..." + skus[i].productId + " _____ " + skus[i].price);
 		}

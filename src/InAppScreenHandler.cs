@@ -6,6 +6,7 @@ public class InAppScreenHandler : MonoBehaviour
 	public TextMesh cashCurrency;
 	public GameObject CoinsPanel;
 	public GameObject CashPanel;
+	private bool backEnabled;
 	// Use this for initialization
 	void Start()
 	{
@@ -96,6 +97,18 @@ public class InAppScreenHandler : MonoBehaviour
 		gameObject.SetActive(false);
 		
 		AdManager.showAdmob();
+		backEnabled = false;
+		FindObjectOfType<MainMenu>().isIAPView = false;
+	}
+
+	void EnableBackBtn()
+	{
+		backEnabled = true;
+	}
+
+	void onBACK()
+	{
+		if(backEnabled) OnClosePressed();
 	}
 	
 }

@@ -138,6 +138,8 @@ public class MainMenu : MonoBehaviour
         data = Methods.loadAndGetLevelData(1, 1);
 
         StartCoroutine(LoadingAnim());
+        LoadLeaderboard();
+        StartCoroutine(idle());
 
         if (PreferenceManager.getSoundStatus())
         {
@@ -375,15 +377,23 @@ public class MainMenu : MonoBehaviour
 
     public void ShowConnectingScreen(string mesage)
     {
+        messageToShowOnConnectionScreen = mesage;
+        isOnConnectingScreen = true;
+        ConnectingScreen.MoveToPostion(0);
     }
 
     public void HideConnectingScreen()
     {
+        isOnConnectingScreen = false;
+        ConnectingScreen.MoveToPostion(1, true);
     }
 
     void enableFire()
     {
-    
+        for (var i = 0; i < fire.Length; ++i)
+        {
+            fire[i].emit = true;
+        }
     }
 
     public void disableFire()
@@ -533,6 +543,10 @@ public class MainMenu : MonoBehaviour
         Main2.MoveToPostion(1);
         GunsModel.MoveToPostion(1);
         CategoryUpgradeSection.MoveToPostion(1);
+        currentView = View.STOREMAIN;
+        StoreCategoryBottom.MoveToPostion(0);
+        StoreTitle.MoveToPostion(0);
+        OffersButtons.MoveToPostion(0);
     }
 
     void OnUpgradePressed()

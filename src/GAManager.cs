@@ -1,0 +1,7 @@
+public static class GAManager
+{
+    public static void LogDesignEvent(string eventName)
+    {
+        GameAnalyticsSDK.GameAnalytics.NewDesignEvent(eventName);
+    }
+}

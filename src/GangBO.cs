@@ -1,0 +1,4 @@
+public class GangBO
+{
+    public int killPoints;
+}

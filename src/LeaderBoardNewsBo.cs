@@ -1,0 +1,4 @@
+public class LeaderBoardNewsBo
+{
+    public string News;
+}

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class LevelData
+{
+    public int ships;
+    public int helicopters;
+}

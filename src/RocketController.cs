@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class RocketController : MonoBehaviour
+{
+    public float damage;
+
+    public void fire()
+    {
+        Constants.Bullet_Fired++;
+    }
+}

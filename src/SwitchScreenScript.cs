@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SwitchScreenScript : MonoBehaviour
+{
+    public static string Target;
+
+    void Start()
+    {
+        Application.LoadLevel(Target);
+    }
+}
