@@ -131,6 +131,10 @@ public static class Scenes
         turret.rocketController_02 = Add<RocketController>("Launcher2", turret.transform);
         turret.rocketController_03 = Add<RocketController>("Launcher3", turret.transform);
 
+        BattleShipAntiAirTutorial antiAir = Add<BattleShipAntiAirTutorial>("AntiAirTutorial");
+        antiAir.uiToDisable = new[] { weapons };
+        Fill(antiAir);
+        antiAir.ZoomArrow.gameObject.SetActive(false);
         CameraIntroAnimationController intro = Add<CameraIntroAnimationController>("Main Camera");
         intro.gameObject.AddComponent<SmoothFollow>();
         intro.gameObject.AddComponent<CameraFade>();
@@ -143,9 +147,5 @@ public static class Scenes
         };
         Fill(intro);
 
-        BattleShipAntiAirTutorial antiAir = Add<BattleShipAntiAirTutorial>("AntiAirTutorial");
-        antiAir.uiToDisable = new[] { weapons };
-        Fill(antiAir);
-        antiAir.ZoomArrow.gameObject.SetActive(false);
     }
 }
