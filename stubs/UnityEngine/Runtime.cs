@@ -83,7 +83,7 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        public string lastTrigger;
-        public void SetTrigger(string name) { lastTrigger = name; }
+        // No animation plays here.
+        public void SetTrigger(string name) { }
     }
 }
