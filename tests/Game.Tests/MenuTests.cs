@@ -36,6 +36,7 @@ public class MenuTests : GameTest
         Send(menu, "OnOptionsPressed");
         Assert.Equal(View.OPTIONS, menu.currentView);
         Assert.True(OnScreen(menu.OptionsMenu));
+        Assert.False(menu.fire[0].emit);
         Send(menu, "OnSoundsPressed", 0);
         Send(menu, "OnMusicPressed", 0);
         Send(menu, "OnNotificationPressed", 0);
@@ -48,6 +49,7 @@ public class MenuTests : GameTest
         Back();
         Assert.Equal(View.START, menu.currentView);
         Assert.False(OnScreen(menu.OptionsMenu));
+        Assert.True(menu.fire[0].emit);
     }
 
     [Fact]

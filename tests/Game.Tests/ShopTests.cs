@@ -119,10 +119,19 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void UpgradeViewOpensAndGoesBack()
+    public void StoreAndUpgradeViewsOpenAndGoBack()
     {
         TutorialsDone();
         MainMenu menu = OpenMenu();
+        Send(menu, "OnPlayButtonPressed");
+        menu.OnStoreButtonPressed();
+        Engine.Run(1);
+        Assert.Equal(View.STOREMAIN, menu.currentView);
+        Assert.True(OnScreen(menu.StoreTitle) && OnScreen(menu.StoreCategoryBottom) && OnScreen(menu.OffersButtons));
+        Back();
+        Assert.Equal(View.START2, menu.currentView);
+        Assert.False(OnScreen(menu.StoreTitle));
+        Back();
         Send(menu, "OnUpgradePressed");
         Assert.Equal(View.UPGRADE, menu.currentView);
         Assert.True(OnScreen(menu.UpgradeSectionUpgradePanel));
