@@ -9,7 +9,7 @@ using Xunit;
 // Each test starts on a fresh engine and fresh saved values, with the game server stand-in on loopback.
 public abstract class GameTest : IDisposable
 {
-    const string Url = "http://127.0.0.1:8097/";
+    protected const string Url = "http://127.0.0.1:8097/";
     protected const string DeadUrl = "http://127.0.0.1:9/";
     static GameTest()
     {

@@ -52,12 +52,11 @@ public class PlayTests : GameTest
     public void AServerErrorShowsTheErrorScreenWhoseRetryPlaysOnceTheServerIsBack()
     {
         MainMenu menu = OpenMissionList();
-        string url = ServerCallHandler.ServerURL;
         ServerCallHandler.ServerURL = DeadUrl;
         Send(Find("1").GetComponent<LevelButtonController>(), "OnSerialHuntPressed");
         Assert.True(menu.errorScreen.gameObject.activeSelf);
         Assert.Equal(ServerConstants.Responce_NoInternetError, menu.errorScreen.message.text);
-        ServerCallHandler.ServerURL = url;
+        ServerCallHandler.ServerURL = Url;
         Send(menu.errorScreen, "OnRetryPressed", 4);
         Assert.False(menu.errorScreen.gameObject.activeSelf);
         Assert.Equal("ShipLevel1", Engine.Scene);

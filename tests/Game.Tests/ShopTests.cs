@@ -36,7 +36,7 @@ public class ShopTests : GameTest
         Send(menu, "OnEnergyRefillPressed");
         Assert.True(menu.errorScreen.gameObject.activeSelf);
         Assert.Equal(15, Constants.getPlayerCoins());
-        ServerCallHandler.ServerURL = "http://127.0.0.1:8097/";
+        ServerCallHandler.ServerURL = Url;
         Send(menu.errorScreen, "OnRetryPressed");
         Assert.Equal(EnergyManager.MaxEnergy, EnergyManager.EnergyValue);
         Assert.Equal(5, Constants.getPlayerCoins());
@@ -65,7 +65,7 @@ public class ShopTests : GameTest
         MainMenu menu = OpenMenu();
         LeaderboardViewHandler view = menu.Leaderboard.GetComponent<LeaderboardViewHandler>();
         Assert.Equal("", view.rewardText.text);
-        ServerCallHandler.ServerURL = "http://127.0.0.1:8097/";
+        ServerCallHandler.ServerURL = Url;
         Send(menu, "OnLeaderboardPressed");
         Assert.True(OnScreen(menu.Leaderboard));
         Assert.Equal("100", view.rewardText.text);
@@ -88,10 +88,11 @@ public class ShopTests : GameTest
         Assert.Equal(1000, Constants.getPlayerCash());
         Assert.False(PreferenceManager.AdsRemoved);
         var log = new System.IO.StringWriter();
+        System.IO.TextWriter stdout = System.Console.Out;
         System.Console.SetOut(log);
         Send(menu, "OnRestorePressed");
         Send(menu, "OnRestorePressed");
-        System.Console.SetOut(new System.IO.StreamWriter(System.Console.OpenStandardOutput()) { AutoFlush = true });
+        System.Console.SetOut(stdout);
         Assert.Contains("queryInventorySucceededEvent", log.ToString());
         Assert.DoesNotContain("Exception", log.ToString());
         Assert.True(Constants.InApp_PriceList.ContainsKey(InAppHandler.InAppID_AdRemoval));
