@@ -1261,11 +1261,13 @@ public class MainMenu : MonoBehaviour
 
     void OnEnergyRefillCanceled()
     {
+        isEnergyView = false;
         Energy.MoveToPostion(1);
     }
 
     void OnHealthRefillCanceled()
     {
+        isHealthView = false;
         Health.MoveToPostion(1);
     }
 
