@@ -260,6 +260,11 @@ public class MainMenu : MonoBehaviour
                 default:
                     ServerCallHandler.PrintMessageInLog(System.String.Concat("Network error: ", message));
                     leaderboardStatus = -1;
+                    if (isShowingConnectingForLeaderboard)
+                    {
+                        isShowingConnectingForLeaderboard = false;
+                        HideConnectingScreen();
+                    }
                     break;
             }
         });

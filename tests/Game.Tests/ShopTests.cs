@@ -58,11 +58,16 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void AFailedLeaderboardLoadShowsTheMonthlyBoardWhenOpened()
+    public void AFailedLeaderboardLoadClosesTheConnectingScreenAndShowsTheMonthlyBoardWhenOpened()
     {
         TutorialsDone();
         ServerCallHandler.ServerURL = DeadUrl;
-        MainMenu menu = OpenMenu();
+        Engine.Load(Scenes.Menu);
+        MainMenu menu = Object.FindObjectOfType<MainMenu>();
+        Send(menu, "OnLeaderboardPressed");
+        Assert.False(OnScreen(menu.ConnectingScreen));
+        Back();
+        Assert.False(OnScreen(menu.Leaderboard));
         LeaderboardViewHandler view = menu.Leaderboard.GetComponent<LeaderboardViewHandler>();
         Assert.Equal("", view.rewardText.text);
         ServerCallHandler.ServerURL = Url;
