@@ -251,21 +251,16 @@ public class MainMenu : MonoBehaviour
                     ServerCallHandler.PrintMessageInLog("Leaderboard Success: " + message);
                     leaderboardStatus = 1;
                     LoadValuesFromLeaderboard(leaderBoard, news);
-                    if (isShowingConnectingForLeaderboard)
-                    {
-                        isShowingConnectingForLeaderboard = false;
-                        HideConnectingScreen();
-                    }
                     break;
                 default:
                     ServerCallHandler.PrintMessageInLog(System.String.Concat("Network error: ", message));
                     leaderboardStatus = -1;
-                    if (isShowingConnectingForLeaderboard)
-                    {
-                        isShowingConnectingForLeaderboard = false;
-                        HideConnectingScreen();
-                    }
                     break;
+            }
+            if (isShowingConnectingForLeaderboard)
+            {
+                isShowingConnectingForLeaderboard = false;
+                HideConnectingScreen();
             }
         });
     }
