@@ -243,7 +243,7 @@ public class MainMenu : MonoBehaviour
     private void LoadLeaderboard()
     {
         leaderboardStatus = 0;
-        ServerCallHandler.LoadLeaderboard(this, 3, delegate(ServerConstants.ResponceStatusCodes code, string message, LeaderBoard leaderBoard, System.Collections.Generic.List<LeaderBoardNewsBo> news)
+        ServerCallHandler.LoadLeaderboard(this, ServerConstants.LEADERBOARD_TYPE_MONTHLY, delegate(ServerConstants.ResponceStatusCodes code, string message, LeaderBoard leaderBoard, System.Collections.Generic.List<LeaderBoardNewsBo> news)
         {
             switch (code)
             {
@@ -268,7 +268,7 @@ public class MainMenu : MonoBehaviour
     public void LoadValuesFromLeaderboard(LeaderBoard board, System.Collections.Generic.List<LeaderBoardNewsBo> news)
     {
         SetupTopBarLeaderboardPosition(board);
-        Leaderboard.GetComponent<LeaderboardViewHandler>().SetupLeaderboard(board, board.MonthlyRemainingSeconds, board.MonthlyRewardLeaderBoard, 3, news);
+        Leaderboard.GetComponent<LeaderboardViewHandler>().SetupLeaderboard(board, board.MonthlyRemainingSeconds, board.MonthlyRewardLeaderBoard, ServerConstants.LEADERBOARD_TYPE_MONTHLY, news);
     }
 
     public void SetupTopBarLeaderboardPosition(LeaderBoard board)
@@ -836,7 +836,7 @@ public class MainMenu : MonoBehaviour
     void LoadGameAfterAllChecks()
     {
 
-        ServerCallHandler.SyncMissionStart(this, EnergyManager.EnergyValue, HealthManager.HealthValue, 3f, 1, Constants.Selected_Level,
+        ServerCallHandler.SyncMissionStart(this, EnergyManager.EnergyValue, HealthManager.HealthValue, 3f, ServerConstants.SyncMissionStartStatus_DeductEnergy, Constants.Selected_Level,
             delegate(ServerConstants.ResponceStatusCodes code, string msg)
             {
                 switch (code)
@@ -1202,7 +1202,7 @@ public class MainMenu : MonoBehaviour
     {
         if (Constants.getPlayerCoins() >= 10 && EnergyManager.EnergyPercentage < 1)
         {
-            ServerCallHandler.BuyRefill(this, 2, delegate(ServerConstants.ResponceStatusCodes code, string msg, int itemID)
+            ServerCallHandler.BuyRefill(this, ServerConstants.REFILL_TYPE_ENERGY, delegate(ServerConstants.ResponceStatusCodes code, string msg, int itemID)
             {
                 switch (code)
                 {
@@ -1233,7 +1233,7 @@ public class MainMenu : MonoBehaviour
     {
         if (Constants.getPlayerCoins() >= 10 && HealthManager.HealthPercentage < 1)
         {
-            ServerCallHandler.BuyRefill(this, 1, delegate(ServerConstants.ResponceStatusCodes code, string msg, int itemID)
+            ServerCallHandler.BuyRefill(this, ServerConstants.REFILL_TYPE_HEALTH, delegate(ServerConstants.ResponceStatusCodes code, string msg, int itemID)
             {
                 switch (code)
                 {
