@@ -219,7 +219,7 @@ public class MainMenu : MonoBehaviour
         int current = 1, required = 1;
         int levelXP = PreferenceManager.getXP_LEVEL(ref current, ref required);
         levelNumber.text = "" + levelXP;
-        levelBar.localScale = new Vector3(((float)current / (float)required), 1, 1);
+        levelBar.localScale = new Vector3((float)current / required, 1, 1);
 
         if (Constants.ShouldShowLevelUp)
         {
@@ -253,7 +253,7 @@ public class MainMenu : MonoBehaviour
                     LoadValuesFromLeaderboard(leaderBoard, news);
                     break;
                 default:
-                    ServerCallHandler.PrintMessageInLog(System.String.Concat("Network error: ", message));
+                    ServerCallHandler.PrintMessageInLog("Network error: " + message);
                     leaderboardStatus = -1;
                     break;
             }
@@ -868,7 +868,7 @@ public class MainMenu : MonoBehaviour
     {
         StopCoroutine("UpdateEnergyRoutine");
         mEnergyBar.updateBar(EnergyManager.EnergyValue - 1);
-        var go = energyBars[(int)EnergyManager.EnergyValue - 1].transform.GetChild(0).gameObject;
+        var go = energyBars[EnergyManager.EnergyValue - 1].transform.GetChild(0).gameObject;
         go.SetActive(true);
         sparks.SetActive(true);
       
@@ -888,7 +888,7 @@ public class MainMenu : MonoBehaviour
     void MakeEnergyBarDisappear()
     {
         sparks.SetActive(false);
-        iTween.ScaleTo(energyBars[(int)EnergyManager.EnergyValue - 1], new Vector3(0, 0, 1), 1f);
+        iTween.ScaleTo(energyBars[EnergyManager.EnergyValue - 1], new Vector3(0, 0, 1), 1f);
     }
 
 
