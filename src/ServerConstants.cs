@@ -116,8 +116,6 @@ public static class ServerConstants
     public static string GetEncryptedText(string text)
     {
         string plainText = text;
-
-        plainText = text;
         StringBuilder sb = new StringBuilder(plainText);
         StringBuilder output = new StringBuilder(plainText.Length);
         char c;
@@ -136,7 +134,6 @@ public static class ServerConstants
     public static String GetDecryptedText(String text)
     {
         string plainText = text;
-        plainText = text;
         StringBuilder sb = new StringBuilder(plainText);
         StringBuilder output = new StringBuilder(plainText.Length);
         char c;
