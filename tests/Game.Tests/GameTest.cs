@@ -41,10 +41,10 @@ public abstract class GameTest : IDisposable
         Tank3DMenuTutorialManager.SetAirstrikeTutorialDone(1);
     }
 
-    protected static MainMenu OpenMenu()
+    protected static MainMenu OpenMenu(float seconds = 1)
     {
         Engine.Load(Scenes.Menu);
-        Engine.Run(1);
+        Engine.Run(seconds);
         return UnityEngine.Object.FindObjectOfType<MainMenu>();
     }
 

@@ -62,8 +62,7 @@ public class ShopTests : GameTest
     {
         TutorialsDone();
         ServerCallHandler.ServerURL = DeadUrl;
-        Engine.Load(Scenes.Menu);
-        MainMenu menu = Object.FindObjectOfType<MainMenu>();
+        MainMenu menu = OpenMenu(0);
         Send(menu, "OnLeaderboardPressed");
         Assert.False(OnScreen(menu.ConnectingScreen));
         Back();
