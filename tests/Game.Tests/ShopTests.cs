@@ -129,8 +129,7 @@ public class ShopTests : GameTest
         TutorialsDone();
         MainMenu menu = OpenMenu();
         Send(menu, "OnPlayButtonPressed");
-        menu.OnStoreButtonPressed();
-        Engine.Run(1);
+        Send(menu, "OnStoreButtonPressed");
         Assert.Equal(View.STOREMAIN, menu.currentView);
         Assert.True(OnScreen(menu.StoreTitle) && OnScreen(menu.StoreCategoryBottom) && OnScreen(menu.OffersButtons));
         Back();
